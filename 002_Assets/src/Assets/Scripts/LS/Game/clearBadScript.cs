@@ -1,0 +1,52 @@
+using UnityEngine;
+using com.dornetro.unityLibraries.LS;
+
+
+public class ClearBadScript : SceneryBase, ISceneryBase{
+
+	//------------------------------------
+	//change、初期化
+	public ClearBadScript(string layoutName) : base(layoutName){
+	}
+
+	private static string clearTargetPackage_AnalyticsTag = "CinderellaEsc_badclear";
+
+	public void Initialize() {
+		//タイトルに戻る
+		ClickEvent.SetOnClickEvent (Find ("clear_button_top"), ()  => {
+			Control.changeSencery("Title");
+		});
+		//ストアでレビュー
+		ClickEvent.SetOnClickEvent (Find ("clear_button_review"), ()  => {
+			Application.OpenURL("market://details?id=" + com.dornetro.unityLibraries.LS.Globals.androidPackage);
+		});
+		//広告アプリのURLへ誘導
+		ClickEvent.SetOnClickEvent (Find ("clear_button_more"), ()  => {
+			string lilaReferralURL = "https://play.google.com/store/apps/details?id=com.MIVATRA.pazzleCandyGirls&referrer=utm_source%3DCinderellaEsc_badclear%26utm_medium%3DCinderellaEsc_badclear%26utm_content%3DCinderellaEsc_badclear";
+			Application.OpenURL(lilaReferralURL);
+		});
+		//もう一度ゲームスタート
+		ClickEvent.SetOnClickEvent (Find ("clear_button_retry"), ()  => {
+			Control.changeSencery("Game");
+		});
+	}
+
+	public void OnChangeScenery(){
+
+		Control.SetBackKeyEvent (()  => {
+			Control.changeSencery("Title");
+		});
+		AdManager ad = AdManager.GetInstance ();
+		#if UNITY_WEBGL
+
+		#else
+		ad.ShowSelect ( "DornetroAd" );
+		ad.Get ( "DornetroAd" ).Move(0,-336);
+		#endif 
+
+		dornetroUnityPlugin2.sendGoogleAnalyticsEvent ( "director","clear","Clear");
+	}
+	public void Loop(){ 
+	}
+
+}
