@@ -14,7 +14,7 @@ public class ClearHappyScript : SceneryBase,ISceneryBase{
 	public void Initialize () {
 
 			ClickEvent.SetOnClickEvent(Find("clear_button_top"),()=>{
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 		
 		ClickEvent.SetOnClickEvent(Find("clear_button_review"),()=>{
@@ -46,7 +46,7 @@ public class ClearHappyScript : SceneryBase,ISceneryBase{
 		
 		
 		Control.SetBackKeyEvent(()=>{
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 		
 		AdManager adManager = AdManager.GetInstance();

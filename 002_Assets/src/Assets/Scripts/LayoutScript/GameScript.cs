@@ -310,11 +310,11 @@ public class GameScript : SceneryBase,ISceneryBase{
 				break;
 				
 				case "gameclearhappy":
-					Control.changeSencery("ClearHappy");
+					Control.changeScenery("ClearHappy");
 				break;
 				
 				case "gameclearbad":
-					Control.changeSencery("ClearBad");
+					Control.changeScenery("ClearBad");
 				break;
 		}
 	}

@@ -25,6 +25,7 @@ public TitleScript (string layoutName) : base (layoutName) {
 			Application.OpenURL("http://games.example/character.html");
 		});
 		ClickEvent.SetOnClickEvent(Control.subLayouts["Title_Dialog"].transform.Find("dialog_ok"),()=>{
+			Control.subLayouts["Title_Dialog"].SetActive(false);
 			Globals.ResetAllData();
 			GameScript.ChangeTexture();
 			Control.changeScenery("Game");

@@ -14,7 +14,7 @@ public class ClearBadScript : SceneryBase, ISceneryBase{
 	public void Initialize() {
 		//タイトルに戻る
 		ClickEvent.SetOnClickEvent (Find ("clear_button_top"), ()  => {
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 		//ストアでレビュー
 		ClickEvent.SetOnClickEvent (Find ("clear_button_review"), ()  => {
@@ -27,14 +27,14 @@ public class ClearBadScript : SceneryBase, ISceneryBase{
 		});
 		//もう一度ゲームスタート
 		ClickEvent.SetOnClickEvent (Find ("clear_button_retry"), ()  => {
-			Control.changeSencery("Game");
+			Control.changeScenery("Game");
 		});
 	}
 
 	public void OnChangeScenery(){
 
 		Control.SetBackKeyEvent (()  => {
-			Control.changeSencery("Title");
+			Control.changeScenery("Title");
 		});
 		AdManager ad = AdManager.GetInstance ();
 		#if UNITY_WEBGL

@@ -1,5 +1,5 @@
 using UnityEngine;
-using com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries.LS;
 
 public class FaceAnimation
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
-using com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries.LS;
 
-public class MainScript : MonoBehaviour 
+public class MainScript : LSMonoBehaviour 
 {
 	// Use this for initialization
 	void Start ()
@@ -10,7 +10,7 @@ public class MainScript : MonoBehaviour
 		//MonoBehaviour
 		//Standard Function
 		//--------------------------
-		webclapUnityPlugin.Initialize();
+		dornetroUnityPlugin2.Initialize();
 		
 		Globals.init();
 		Globals.SetWebclapAppIDs("YOUR_WEBCLAP_APP_ID","");
@@ -20,10 +20,10 @@ public class MainScript : MonoBehaviour
 
 		//iphone5(1136x640)の場合は1134, 1120 を指定してください。
 		//Retinaディスプレイ(960x640, 2048x1536)の場合は640, 960
-		webclapUnityPlugin.BASE_WIDTH = 720f; //ゲームのXサイズ(必須)
-		webclapUnityPlugin.BASE_HEIGHT = 1120f; //ゲームのYサイズ(必須)
+		dornetroUnityPlugin2.BASE_WIDTH = 720f; //ゲームのXサイズ(必須)
+		dornetroUnityPlugin2.BASE_HEIGHT = 1120f; //ゲームのYサイズ(必須)
 		//Scene名がDefaultの場合はこちら。Camera名は任意で変更してください。
-		webclapUnityPlugin.setStageSizeFitBaseSize(GameObject.Find("Camera"));
+		dornetroUnityPlugin2.setStageSizeFitBaseSize(GameObject.Find("Camera"));
 		Set_LS_Layout (GameObject.Find("Layout_LS"));
 		Set_LS_AtlasFromHierarchy (GameObject.Find("Layout_LS").GetComponent<UIAtlas>());
 
@@ -108,9 +108,9 @@ public class MainScript : MonoBehaviour
 				android_spotId = 277024
 			},
 			new WebclapWebViewAd.ParamSet(){
-				key="WebclapAd",
+				key="DornetroAd",
 				height = 168,
-				y = 0-(((int)webclapUnityPlugin.BASE_HEIGHT) / 2) + 150
+				y = 0-(((int)dornetroUnityPlugin2.BASE_HEIGHT) / 2) + 150
 			},
 		});// Add
 		mgr.HideAll();
@@ -119,8 +119,8 @@ public class MainScript : MonoBehaviour
 
 
 
-		webclapUnityPlugin.startGoogleAnalyticsCombo("UA-XXXXXXXX-X", "");
-		webclapUnityPlugin.sendGoogleAnalyticsEvent("forProgrammer","start","mainScript");
+		dornetroUnityPlugin2.startGoogleAnalyticsCombo("UA-XXXXXXXX-X", "");
+		dornetroUnityPlugin2.sendGoogleAnalyticsEvent("forProgrammer","start","mainScript");
 		AppStartTimeRectangleAd.waitingFirstLoop = true;
 		FiveStarReview.waitingFirstLoop = true;
 		//--------------------------

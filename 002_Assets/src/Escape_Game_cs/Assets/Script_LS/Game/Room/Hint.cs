@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries.LS;
 
 // ヒント画面の初期化処理
 public class Hint
@@ -43,11 +43,11 @@ public class Hint
 		AdManager mgr = AdManager.GetInstance();
 		mgr.HideAll();
 		mgr.ShowSelect(new string[]{
-						"WebclapAd",
+						"DornetroAd",
 						"IMobileIconAd_bottom",
 						"IMobileBannerAd"
 					});
-		mgr.Get("WebclapAd").Move(0,379);
+		mgr.Get("DornetroAd").Move(0,379);
 		mgr.Get("IMobileIconAd_bottom").Move(0,-365);
 		mgr.Get("IMobileBannerAd").Move(0,-510);
 

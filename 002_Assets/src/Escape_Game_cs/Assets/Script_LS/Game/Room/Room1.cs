@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using com.webclap.unityLibraries.LS;
+using com.dornetro.unityLibraries.LS;
 
 public class Room1 : MonoBehaviour
 {
