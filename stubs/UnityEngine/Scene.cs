@@ -148,7 +148,8 @@ namespace UnityEngine
 			return t;
 		}
 
-		internal IEnumerable<Transform> SelfAndDescendants () {
+		//自分と下にあるすべて(ランナーも使う)
+		public IEnumerable<Transform> SelfAndDescendants () {
 			yield return this;
 			foreach (Transform child in children.ToArray()) {
 				foreach (Transform t in child.SelfAndDescendants()) {

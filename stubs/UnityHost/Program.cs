@@ -87,17 +87,8 @@ class Program
 		}
 	}
 
-	static IEnumerable<Transform> All (Transform t) {
-		yield return t;
-		for (int i = 0; i < t.childCount; i++) {
-			foreach (Transform child in All(t.GetChild(i))) {
-				yield return child;
-			}
-		}
-	}
-
 	static IEnumerable<Transform> OnScreen () {
-		return roots.SelectMany(All).Where(t => t.gameObject.activeInHierarchy && !MovedOut(t));
+		return roots.SelectMany(root => root.SelfAndDescendants()).Where(t => t.gameObject.activeInHierarchy && !MovedOut(t));
 	}
 
 	//ObjectMoveOutで画面の外(x=1500)に出したもの

@@ -23,7 +23,7 @@ namespace com.dornetro.unityLibraries.LS
 		}
 
 		protected override void OnShow () {
-			MoveTo(PixelX(), PixelY());
+			base.OnShow();
 			dornetroUnityPlugin2.showWebview(number);
 		}
 
