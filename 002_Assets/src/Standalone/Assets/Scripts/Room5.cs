@@ -81,7 +81,7 @@ public class Room5 : MonoBehaviour {
         // ネズミの穴をみる詳細レイアウト3をオンにする//
         ClickEvent.SetOnClickEvent(GO["room5_mouse_hole"], () => {
             GameScript.SetDetailModeArrow();
-            GameScript.StartEventMode(new string[] {"text 那是什么～？ manamiDress_warai"});
+            GameScript.StartEventMode(new string[] {"text 那是什么～？@ manamiDress_warai"});
             detailLayout3.SetActive(true);
         }, UIButtonMessage.Trigger.OnClick);
         // 葉っぱを開く詳細レイアウト4をオンにする//

@@ -88,7 +88,7 @@ public class Room2 : MonoBehaviour
 		ClickEvent.SetOnClickEvent(GO["room2_sword2"], delegate() {
 			GameScript.SetDetailModeArrow();
 			GameScript.StartEventMode(new string[]{
-				"text 这是什么啊!! 快点解开谜题就能逃出去了!@ manamiDress_azen ",
+				"text 这是什么啊!!快点解开谜题就能逃出去了!@ manamiDress_azen ",
 			});
 			detailLayout3.SetActive(true);
 		});
