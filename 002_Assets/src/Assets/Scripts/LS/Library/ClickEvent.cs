@@ -10,7 +10,10 @@ namespace com.dornetro.unityLibraries.LS
 		Dictionary<UIButtonMessage.Trigger, Action> events = new Dictionary<UIButtonMessage.Trigger, Action>();
 
 		public static void SetOnClickEvent (GameObject target, Action action, UIButtonMessage.Trigger trigger = UIButtonMessage.Trigger.OnClick) {
-			ClickEvent clickEvent = target.GetComponent<ClickEvent>() ?? target.AddComponent<ClickEvent>();
+			ClickEvent clickEvent = target.GetComponent<ClickEvent>();
+			if (clickEvent == null) {
+				clickEvent = target.AddComponent<ClickEvent>();
+			}
 			clickEvent.events[trigger] = action;
 		}
 

@@ -51,7 +51,7 @@ public class FaceAnimation
 			ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("eye"), name +"_" + expression + "_eye_close");
 		}else{
 			eye_open = true;
-			next_eye_wait = UnityEngine.Random.Range(4, 7) / 2;
+			next_eye_wait = UnityEngine.Random.Range(4, 7) / 2f;
 			ImageUtils.ChangeSprite(GameScript.GO["BigCharacter"].transform.Find("eye"), name +"_" + expression + "_eye");
 		}
 	}

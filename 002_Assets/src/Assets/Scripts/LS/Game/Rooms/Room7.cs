@@ -333,7 +333,7 @@ public class Room7 : MonoBehaviour {
 			ChangeImagesByFlag ();
 			Sound.PlaySE ("Sound/mono_in",1);
 			GameScript.StartEventMode ("text 居然还在哭啊@ manamiDress_azen      ");
-		}else if(Globals.flags["item19Use"]){
+		}else if(! Globals.flags["item19Use"]){
 			GameScript.StartEventMode ("text 好大的角@ manamiDress_odoroki ");
 		}
 	}
