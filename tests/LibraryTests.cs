@@ -46,7 +46,7 @@ public class LibraryTests
 		Control.scripts["Title"] = title;
 		Control.scripts["Game"] = game;
 		Control.subLayouts["Title_Dialog"] = dialog;
-		Control.gameFirstSencery = "Title";
+		Control.gameFirstScenery = "Title";
 		main = camera.AddComponent<LSMonoBehaviour>();
 		main.Set_LS_Layout(ls);
 		Input.keyDown = KeyCode.None;

@@ -9,7 +9,7 @@ namespace com.dornetro.unityLibraries.LS
 		public static Dictionary<string, GameObject> layouts = new Dictionary<string, GameObject>();
 		public static Dictionary<string, GameObject> subLayouts = new Dictionary<string, GameObject>();
 		public static Dictionary<string, ISceneryBase> scripts = new Dictionary<string, ISceneryBase>();
-		public static string gameFirstSencery;
+		public static string gameFirstScenery;
 
 		internal static ISceneryBase nowScenery;
 		internal static Action backKeyEvent;

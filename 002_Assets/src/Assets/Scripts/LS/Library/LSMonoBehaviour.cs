@@ -26,7 +26,7 @@ namespace com.dornetro.unityLibraries.LS
 			foreach (GameObject subLayout in Control.subLayouts.Values) {
 				subLayout.SetActive(false);
 			}
-			Control.changeScenery(Control.gameFirstSencery);
+			Control.changeScenery(Control.gameFirstScenery);
 			Effect.blackOut.SetActive(false);
 		}
 

@@ -82,7 +82,7 @@ public class MainScript : LSMonoBehaviour
 		Control.subLayouts["Title_Dialog"]=GameObject.Find("Layout_Title_Dialog");
 		
 		//ゲーム開始時の画面
-		Control.gameFirstSencery = "Title";
+		Control.gameFirstScenery = "Title";
 
 		adInit.init();
 

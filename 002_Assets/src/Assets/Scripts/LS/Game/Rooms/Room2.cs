@@ -72,10 +72,10 @@ public class Room2 : MonoBehaviour
 			OnClickDetail_RingUse();
 		});
 		for (var i = 1; i <= 4; i++) {
-			int j_copy = i;
-			ClickEvent.SetOnClickEvent(GO_detail2["ring" + j_copy], delegate() {
+			int i_copy = i;
+			ClickEvent.SetOnClickEvent(GO_detail2["ring" + i_copy], delegate() {
 				if (Globals.flags["R2_RingQuestClear"] == false) {
-					R2_RingClick(j_copy);
+					R2_RingClick(i_copy);
 				} else {
 					GameScript.StartEventMode(new string[]{
 						"text 我也想要这样的戒指啊…@ manamiDress_hajirai  ",

@@ -168,7 +168,7 @@ public class Room5 : MonoBehaviour {
             GameScript.SetArrowOff();
             ChangeImagesByFlag();
             Sound.PlaySE("Sound/story_bell", 1);
-            Easing.EasyStart("animeWeit", Easing.Type.Linear,
+            Easing.EasyStart("animeWait", Easing.Type.Linear,
                 7f, 0f, 0f,
                 result => { },
                 () => {

@@ -119,7 +119,7 @@ public class Room7 : MonoBehaviour {
 		detailLayout1.SetActive( false );
 		detailLayout2.SetActive( false );
 
-		Globals.flags["endStoryBackChenge"] = false;
+		Globals.flags["endStoryBackChange"] = false;
 		//キーパッド初期化
 		R7_KeypadSetImage();
 
@@ -141,7 +141,7 @@ public class Room7 : MonoBehaviour {
 		//サムネ表示を閉じる
 		Control.subLayouts["ItemGet"].SetActive( false );
 		//backchangeなら暗幕を表示
-		if (! Globals.flags ["endStoryBackChenge"]) {
+		if (! Globals.flags ["endStoryBackChange"]) {
 			GameScript.ObjectMoveOut (GO ["black_out"]);
 		} else {
 			GameScript.ObjectMoveIn (GO ["black_out"]);
@@ -382,7 +382,7 @@ public class Room7 : MonoBehaviour {
 				"textbig 已经吃了5年的药了@ manamiDress_nigawarai           ",
 				"voice 36",
 				"textbig 如果医生能证明就好了。@ manamiDress_ikari       ",
-				"flag endStoryBackChenge true",
+				"flag endStoryBackChange true",
 				"changeimagesbyflag()",
 				"textonly …@",
 				"textonly …\u3000…\u3000…@",
@@ -404,7 +404,7 @@ public class Room7 : MonoBehaviour {
 			);
 		}else{
 			GameScript.StartEventMode(
-				"flag endStoryBackChenge true",
+				"flag endStoryBackChange true",
 				"changeimagesbyflag()",
 				"textonly 回家的灰姑娘希望王子会来找她。@          ",
 
