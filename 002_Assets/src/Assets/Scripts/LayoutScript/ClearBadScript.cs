@@ -18,12 +18,11 @@ public class ClearBadScript : SceneryBase, ISceneryBase{
 		});
 		//ストアでレビュー
 		ClickEvent.SetOnClickEvent (Find ("clear_button_review"), ()  => {
-			Application.OpenURL("market://details?id=" + com.dornetro.unityLibraries.LS.Globals.androidPackage);
+			Application.OpenURL("market://details?id=" + Globals.androidPackage);
 		});
 		//広告アプリのURLへ誘導
 		ClickEvent.SetOnClickEvent (Find ("clear_button_more"), ()  => {
-			string lilaReferralURL = "https://play.google.com/store/apps/details?id=com.MIVATRA.pazzleCandyGirls&referrer=utm_source%3DCinderellaEsc_badclear%26utm_medium%3DCinderellaEsc_badclear%26utm_content%3DCinderellaEsc_badclear";
-			Application.OpenURL(lilaReferralURL);
+			Application.OpenURL("https://play.google.com/store/apps/details?id=com.MIVATRA.pazzleCandyGirls&referrer=utm_source%3DCinderellaEsc_badclear%26utm_medium%3DCinderellaEsc_badclear%26utm_content%3DCinderellaEsc_badclear");
 		});
 		//もう一度ゲームスタート
 		ClickEvent.SetOnClickEvent (Find ("clear_button_retry"), ()  => {

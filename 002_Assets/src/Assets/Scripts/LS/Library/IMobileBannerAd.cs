@@ -13,7 +13,7 @@ namespace com.dornetro.unityLibraries.LS
 		}
 
 		//画面の幅いっぱいのバナー
-		public IMobileBannerAd (ParamSet paramSet, int number) : base(paramSet.key, number, 0, 0, 720, 100) {
+		public IMobileBannerAd (ParamSet paramSet, int number) : base(paramSet.key, number, 0, 0, (int)dornetroUnityPlugin2.BASE_WIDTH, 100) {
 			dornetroUnityPlugin2.setIMobileBanner(number, paramSet.android_mediaId, paramSet.android_spotId, 0, 0, PixelX(), PixelY(), Pixel(width), Pixel(height));
 		}
 

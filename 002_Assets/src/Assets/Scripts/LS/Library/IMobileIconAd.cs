@@ -7,7 +7,7 @@ namespace com.dornetro.unityLibraries.LS
 			public string key;
 			public int android_mediaId, android_spotId;
 			public bool titleEnable;
-			public int x, y, width = 720, height = 100;
+			public int x, y, width = (int)dornetroUnityPlugin2.BASE_WIDTH, height = 100;
 			//i-mobileのアイコンの数と大きさの標準
 			public int iconNums = 4, size = 57;
 
