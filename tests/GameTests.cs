@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-//ゲームの仕事(GAPS.md 1-9): MainScriptをランナーが起動したとおりに
+//ゲームの仕事: MainScriptをランナーが起動したとおりに
 public class GameTests
 {
 	const string JAVA = "java: dornetroUnityPlugin2Controller.";

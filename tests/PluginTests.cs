@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-//プラグイン(001)の仕事: 例のとおりに呼んで、Java側に届いたものを見る
+//プラグインの仕事: 例のとおりに呼んで、Java側に届いたものを見る
 public class PluginTests
 {
 	public PluginTests () {

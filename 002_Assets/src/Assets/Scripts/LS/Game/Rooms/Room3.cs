@@ -23,7 +23,6 @@ public class Room3 : MonoBehaviour
             GO_detail2 = GameObjectUtils.FindAllChildrenGameObject(detailLayout2);
 
 
-        //<clickevent>
 
             //ボタンが押されたら
             ClickEvent.SetOnClickEvent(GO["room3_door_close_key_plate"], () => OnClick_DriverUse(), UIButtonMessage.Trigger.OnClick);
@@ -91,7 +90,6 @@ public class Room3 : MonoBehaviour
             ClickEvent.SetOnClickEvent(GO_detail2["room3detail2_pierrot2"], () =>
             GameScript.StartEventMode(new string[]{
                 "text 这是王子的兴趣吗…？@ manamiDress_nigawarai   "}), UIButtonMessage.Trigger.OnClick);
-        //</clickevent>
 
         }
 
