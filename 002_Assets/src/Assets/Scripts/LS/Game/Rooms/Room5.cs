@@ -164,7 +164,7 @@ public class Room5 : MonoBehaviour {
         // 必要に応じて初期化処理を書く(呪文は、テキストの前に処理が実行される)//
         R5_WallPanelResetPanel();
         // 部屋到達時にストーリーイベントが発生する場合//
-        if ((!Globals.flags["storyEvent2"])) {
+        if (!Globals.flags["storyEvent2"]) {
             GameScript.SetArrowOff();
             ChangeImagesByFlag();
             Sound.PlaySE("Sound/story_bell", 1);
